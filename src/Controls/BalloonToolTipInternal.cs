@@ -148,6 +148,8 @@ namespace Nokia.TeltaLor.Controls
 
                 CreateParams createParams = new CreateParams();
                 createParams.ClassName = "tooltips_class32";
+                // An empty caption rather than none: Mono's WinForms refuses a null caption.
+                createParams.Caption = String.Empty;
                 createParams.Style = TTS_ALWAYSTIP | TTS_BALLOON | TTS_CLOSE;
                 // Without a parent window the tooltip has no owner.
                 createParams.Parent = parentWindow != null ? parentWindow.Handle : IntPtr.Zero;
@@ -332,7 +334,10 @@ namespace Nokia.TeltaLor.Controls
             /// </summary>
             public void DestroyHandle()
             {
-                internalWindow.DestroyHandle();
+                // The window is destroyed through user32 and the handle then released, because
+                // Mono's WinForms cannot destroy a native window that no control owns.
+                UnsafeNativeMethods.DestroyWindow(new HandleRef(this, Handle));
+                internalWindow.ReleaseHandle();
             }
             /// <summary>
             /// Releases the unmanaged resources used by the window and optionally releases the managed resources.
