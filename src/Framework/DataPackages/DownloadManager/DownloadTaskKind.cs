@@ -1,0 +1,9 @@
+namespace Nokia.TeltaLor.DataPackages.DownloadManager
+{
+    public enum DownloadTaskKind
+    {
+        Unknown,
+        VariantPackage,
+        ServiceFilePackage
+    }
+}

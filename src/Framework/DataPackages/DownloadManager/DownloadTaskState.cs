@@ -1,0 +1,10 @@
+namespace Nokia.TeltaLor.DataPackages.DownloadManager
+{
+    public enum DownloadTaskState
+    {
+        InProgress,
+        Completed,
+        Failed,
+        Cancelled
+    }
+}

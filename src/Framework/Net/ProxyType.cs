@@ -1,0 +1,9 @@
+namespace Nokia.TeltaLor.Net
+{
+    public enum ProxyType
+    {
+        Manual,
+        NoProxy,
+        SystemProxy
+    }
+}

@@ -1,0 +1,9 @@
+namespace Nokia.TeltaLor.ProductModeManagement
+{
+    public enum PapiProductMode
+    {
+        Normal,
+        Local,
+        Test
+    }
+}

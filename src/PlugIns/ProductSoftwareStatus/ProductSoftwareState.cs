@@ -1,0 +1,10 @@
+namespace Nokia.TeltaLor.PlugIns.ProductSoftwareStatus
+{
+    public enum ProductSoftwareState
+    {
+        NotAvailable,
+        UpToDate,
+        OutOfDate,
+        NotUpgradeable
+    }
+}

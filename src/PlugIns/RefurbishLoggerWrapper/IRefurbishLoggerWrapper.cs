@@ -1,0 +1,8 @@
+using System;
+
+namespace Nokia.TeltaLor.PlugIns.RefurbishLoggerWrapper
+{
+    public interface IRefurbishLoggerWrapper : IDisposable
+    {
+    }
+}
