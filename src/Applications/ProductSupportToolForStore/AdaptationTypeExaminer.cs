@@ -4,7 +4,7 @@ using Nokia.WindowsPhone7.Definitions.OperatingMode;
 
 namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
 {
-    internal class AdaptationTypeExaminer
+    internal class AdaptationTypeExaminer : IDisposable
     {
         /// <summary>
         /// True for any connected and identified product whose MediaType is not USB. Over USB, true
@@ -81,6 +81,13 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
                 }
             }
             return false;
+        }
+
+        /// <summary>
+        /// Holds nothing to release; the start disposes it with the other services.
+        /// </summary>
+        public void Dispose()
+        {
         }
     }
 }

@@ -408,8 +408,6 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
                 featureCollectionInfoChanged.Add(new Feature(featureItem.Name, featureItem.DisplayName, featureItem.Icon, featureItem.IsSupported, featureItem.IsActive));
             }
 
-            featuresControl.ItemAdded += HandleFeaturesControlItemAdded;
-
             featureLayout.Initialize(featureCollectionInfoChanged, "FeaturesLayout.xml");
             featuresControl.Initialize(featureHost, featureLayout);
             this.firmwareDownload.Initialize(this.downloadManager, this.fiReManager, this.applicationNetworkMode, this.productInformation, this.selectedConnection, this.preferences, this.applicationInfo);
@@ -714,7 +712,18 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
             {
                 this.Invoke(new MethodInvoker(
                    ((IProductSupportToolForStoreMainFormView)this).AddFeatureManagerToolItem));
+                return;
             }
+
+            var featureManager = new ToolStripMenuItem
+            {
+                Enabled = true,
+                Text = Properties.Resources.ToolStripMenuItem_Text_FeatureManager
+            };
+
+            featureManager.Click += this.HandleFeatureManagerToolStripMenuItemClick;
+
+            this.toolsToolStripMenuItem.DropDownItems.Add(featureManager);
         }
 
         /// <summary>

@@ -110,7 +110,7 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
             // With no package selected, nothing is opened and no error is raised.
             if (info != null)
             {
-                this.systemHelper.OpenExplorer(info.VplPath);
+                this.systemHelper.OpenExplorer(System.IO.Path.GetDirectoryName(info.VplPath));
             }
         }
 

@@ -1,4 +1,4 @@
-namespace Nokia.TeltaLor.Diagnostics
+namespace Nokia.TeltaLor
 {
     /// <summary>
     /// What the application's assembly says of itself.
