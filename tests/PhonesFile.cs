@@ -17,11 +17,16 @@ namespace Nokia.TeltaLor.Tests
         /// </summary>
         public static void Write(params string[] phones)
         {
+            WriteElements(string.Concat(phones.Select(phone =>
+                string.Format("<phone id='{0}' connectivity='{1}' media='USB' productType='{2}' imei='35600000000001{0}' mode='{3}'/>", phone.Split(' ')))));
+        }
+
+        public static void WriteElements(string phoneElements)
+        {
             ManualResetEvent read = new ManualResetEvent(false);
             EventHandler handler = (sender, args) => read.Set();
             AttachedPhones.Instance.PhonesChanged += handler;
-            File.WriteAllText(AttachedPhones.Instance.FilePath, "<devices>" + string.Concat(phones.Select(phone =>
-                string.Format("<phone id='{0}' connectivity='{1}' media='USB' productType='{2}' imei='35600000000001{0}' mode='{3}'/>", phone.Split(' ')))) + "</devices>");
+            File.WriteAllText(AttachedPhones.Instance.FilePath, "<devices>" + phoneElements + "</devices>");
             bool wasRead = read.WaitOne(5000);
             AttachedPhones.Instance.PhonesChanged -= handler;
             Xunit.Assert.True(wasRead, "The devices file was not read.");
