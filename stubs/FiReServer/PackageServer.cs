@@ -61,6 +61,8 @@ namespace FiReServer
             {
                 using (HttpListenerResponse response = context.Response)
                 {
+                    // Each answer closes its connection, so no client reuses one the server drops.
+                    response.KeepAlive = false;
                     string[] path = context.Request.Url.AbsolutePath.Substring(this.prefixPath.Length).Split('/').Select(Uri.UnescapeDataString).ToArray();
                     // GetFileName keeps a request inside the packages folder.
                     string filePath = path.Length == 3 && path[0] == "files" ? Path.Combine(this.packagesFolderPath, Path.GetFileName(path[1]), Path.GetFileName(path[2])) : null;
