@@ -11,12 +11,17 @@ namespace Nokia.TeltaLor.PlugIns
     {
         public const string PreferenceName = "DataPackagePath";
 
-        /// <summary>
-        /// The folder with "$(CommonApplicationData)" expanded to the machine-wide data folder.
-        /// </summary>
         public static string GetPath(IPreferences preferences)
         {
-            string path = preferences.GetApplicationPreferenceAccessor().Read<string>(PreferenceName);
+            return Expand(preferences.GetApplicationPreferenceAccessor().Read<string>(PreferenceName));
+        }
+
+        /// <summary>
+        /// The path with "$(CommonApplicationData)" expanded to the machine-wide data folder, as the
+        /// start expands the diagnostic log folder.
+        /// </summary>
+        public static string Expand(string path)
+        {
             return path.Replace("$(CommonApplicationData)", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData));
         }
     }

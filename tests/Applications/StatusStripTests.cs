@@ -20,10 +20,10 @@ namespace Nokia.TeltaLor.Tests.Applications
         [Fact]
         public void DownloadsShowTheirKindAndOutcome()
         {
-            using (StartedProgram program = new StartedProgram(FiReServerFixture.CreateFiReManager(FiReServerFixture.Port, Proxies.None)))
+            using (StartedProgram program = new StartedProgram(FiReServerFixture.FiReManager))
             {
                 new StatusStripPresenter(this.view, new StatusStripModel(program.NetworkMode, program.DownloadManager, program.DataPackageSelection, this.view));
-                FiRePackage package = FiReServerFixture.CreateFiReManager(FiReServerFixture.Port, Proxies.None).GetPackages("RM-8001", "059W001").Single();
+                FiRePackage package = FiReServerFixture.FiReManager.GetPackages("RM-8001", "059W001").Single();
                 Download(program, package);
                 Download(program, new FiRePackage(package.Name, "ServiceFilePackage", "RM-8001", "059W001", "1.1.0", new[] { "missing.bin" }.ToList().AsReadOnly()));
                 Download(program, new FiRePackage(package.Name, "Other", "RM-8001", "059W001", "1.1.0", package.Files));

@@ -5,18 +5,15 @@ using System.Threading;
 using Nokia.TeltaLor.DataPackages.DownloadManager;
 using Nokia.TeltaLor.Diagnostics;
 using Nokia.TeltaLor.FiRe;
-using Nokia.TeltaLor.Net;
 using Xunit;
 
 namespace Nokia.TeltaLor.Tests.Framework
 {
     public class DownloadManagerTests
     {
-        private static readonly FiReManager FiReManager = FiReServerFixture.CreateFiReManager(FiReServerFixture.Port, Proxies.None);
+        private readonly DownloadManager manager = new DownloadManager(FiReServerFixture.FiReManager, ApplicationInfo.FromAssembly(typeof(DownloadManagerTests).Assembly));
 
-        private readonly DownloadManager manager = new DownloadManager(FiReManager, ApplicationInfo.FromAssembly(typeof(DownloadManagerTests).Assembly));
-
-        private readonly FiRePackage package = FiReManager.GetPackages("RM-8001", "059W001").Single();
+        private readonly FiRePackage package = FiReServerFixture.FiReManager.GetPackages("RM-8001", "059W001").Single();
 
         [Fact]
         public void StartDownloadDownloadsThePackageInTheBackground()

@@ -18,6 +18,11 @@ namespace Nokia.TeltaLor.Tests.Framework
 
         public static readonly int Port = Start();
 
+        /// <summary>
+        /// A FiRe manager of the server.
+        /// </summary>
+        public static readonly FiReManager FiReManager = CreateFiReManager(Port, Proxies.None);
+
         public static int FreePort()
         {
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);

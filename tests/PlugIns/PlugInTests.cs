@@ -16,6 +16,7 @@ using Nokia.TeltaLor.PlugIns.FeatureSupport;
 using Nokia.TeltaLor.PlugIns.FirmwareDownload;
 using Nokia.TeltaLor.PlugIns.OpenProduct;
 using Nokia.TeltaLor.PlugIns.ProductSoftwareStatus;
+using Nokia.TeltaLor.Tests.Framework;
 using Xunit;
 
 namespace Nokia.TeltaLor.Tests.PlugIns
@@ -118,7 +119,7 @@ namespace Nokia.TeltaLor.Tests.PlugIns
         [Fact]
         public void DataPackageSelectionPicksTheNewest()
         {
-            var downloads = new DownloadManager(FiReManager, this.Info);
+            var downloads = new DownloadManager(FiReServerFixture.FiReManager, this.Info);
             var selection = new DataPackageSelection(this.SelectedConnection, this.ProductInformation, downloads, new LocalDataPackageAccess(), this.Preferences, new DataPackage(), new ApplicationNetworkMode());
             var selections = new List<string>();
             selection.SelectionCompleted += (sender, e) => selections.Add(e.DataPackage?.SoftwareVersion ?? e.Error?.GetType().Name);
@@ -128,7 +129,7 @@ namespace Nokia.TeltaLor.Tests.PlugIns
             File.WriteAllText(Path.Combine(folder, "b.vpl"), "<p productType='RM-8002' productCode='059W001' softwareVersion='9'/>");
 
             this.Connect("RM-8001");
-            downloads.StartDownload(FiReManager.GetPackages("RM-8001", "059W001")[0], folder);
+            downloads.StartDownload(FiReServerFixture.FiReManager.GetPackages("RM-8001", "059W001")[0], folder);
             SpinWait.SpinUntil(() => selections.Count == 2, 10000);
             File.WriteAllText(Path.Combine(folder, "c.vpl"), "<");
             selection.RescanDataPackages();
@@ -162,7 +163,7 @@ namespace Nokia.TeltaLor.Tests.PlugIns
             using (var view = new FirmwareDownloadView())
             {
                 this.Connect("RM-8001");
-                view.Initialize(new DownloadManager(FiReManager, this.Info), FiReManager, new ApplicationNetworkMode(), this.ProductInformation, this.SelectedConnection, this.Preferences, this.Info);
+                view.Initialize(new DownloadManager(FiReServerFixture.FiReManager, this.Info), FiReServerFixture.FiReManager, new ApplicationNetworkMode(), this.ProductInformation, this.SelectedConnection, this.Preferences, this.Info);
 
                 view.Show();
 

@@ -4,8 +4,6 @@ using System.IO;
 using Nokia.TeltaLor.Configuration;
 using Nokia.TeltaLor.Connectivity;
 using Nokia.TeltaLor.Diagnostics;
-using Nokia.TeltaLor.FiRe;
-using Nokia.TeltaLor.Net;
 using Nokia.TeltaLor.PlugIns;
 using Nokia.TeltaLor.PlugIns.ConnectivityMediaConstraintExtension;
 using Nokia.TeltaLor.PlugIns.FeatureHost;
@@ -22,8 +20,6 @@ namespace Nokia.TeltaLor.Tests.PlugIns
     /// </summary>
     public abstract class TestProgram : IDisposable
     {
-        protected static readonly FiReManager FiReManager = FiReServerFixture.CreateFiReManager(FiReServerFixture.Port, Proxies.None);
-
         protected readonly IApplicationInfo Info = new TestApplicationInfo();
         protected readonly PlugInManager PlugInManager = new PlugInManager();
         protected readonly ConnectionManager ConnectionManager = new ConnectionManager();
@@ -64,12 +60,11 @@ namespace Nokia.TeltaLor.Tests.PlugIns
         }
 
         /// <summary>
-        /// Attaches a phone (code 059W001, software 1.10) and selects it. PhonesFile writes no code
-        /// or version: they ride in its product type, set apart by tabs.
+        /// Attaches a phone (code 059W001, software 1.10) and selects it.
         /// </summary>
         protected void Connect(string productType)
         {
-            PhonesFile.Write("1 Fuse " + productType + "'\tproductCode='059W001'\tsoftwareVersion='1.10 Normal");
+            PhonesFile.WriteElements("<phone id='1' connectivity='Fuse' media='USB' productType='" + productType + "' productCode='059W001' softwareVersion='1.10' mode='Normal'/>");
             this.SelectedConnection.Select(this.ConnectionManager.Connections[0]);
         }
 

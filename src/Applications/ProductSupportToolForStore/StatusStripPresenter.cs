@@ -120,7 +120,7 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
             this.view.SetDownloadsStatusLabelText(string.Format(Resources.DownloadsStatusLabel_FormatString, this.model.DownloadsInProgress));
             string format = Resources.ResourceManager.GetString("DownloadsToolTip_MessageFormatString_" + task.Kind + "Download" + outcome, Resources.Culture);
             this.view.ShowDownloadsToolTip(task.Kind == DownloadTaskKind.Unknown ? string.Format(format, task.Name) : string.Format(format, task.ProductType, task.Name));
-            this.view.SetIsDownloadsToolTipTimerEnabled(true);
+            this.RestartToolTipTimer();
         }
 
         private void HandleDataPackageSelectionStarted(object sender, EventArgs e)
@@ -167,6 +167,16 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
         private void ShowDpSelectionToolTip(string message)
         {
             this.view.ShowDpSelectionToolTip(message);
+            this.RestartToolTipTimer();
+        }
+
+        /// <summary>
+        /// Each balloon is shown for the timer's whole interval: enabling a running timer again
+        /// does not restart it.
+        /// </summary>
+        private void RestartToolTipTimer()
+        {
+            this.view.SetIsDownloadsToolTipTimerEnabled(false);
             this.view.SetIsDownloadsToolTipTimerEnabled(true);
         }
 

@@ -67,10 +67,10 @@ namespace Nokia.TeltaLor.PlugIns.ConnectionSelection
 
         private void HandleListSelectedIndexChanged(object sender, EventArgs e)
         {
-            // Refilling the list and showing the selection change the index too: only a choice of
-            // another connection selects it.
+            // Refilling the list clears the index, which keeps the selection; showing the
+            // selection selects the same connection again, which changes nothing.
             var connection = (IConnection)this.list.SelectedItem;
-            if (connection != null && connection != this.selectedConnection.Connection)
+            if (connection != null)
             {
                 this.selectedConnection.Select(connection);
             }

@@ -27,8 +27,8 @@ namespace Nokia.TeltaLor.PlugIns.PapiProductModeSelection
         public void Initialize(IPapi papi, IPapiProductModeManager productModeManager)
         {
             this.modeManager = productModeManager;
+            // The manager raises ModeChanged on each change of PAPI's product too.
             productModeManager.ModeChanged += this.HandleModeChanged;
-            papi.ProductChanged += this.HandleModeChanged;
             this.HandleModeChanged(this, EventArgs.Empty);
         }
 

@@ -1,6 +1,6 @@
-using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Nokia.TeltaLor.PlugIns.PreferencesEditor.LogPreferences;
 using Nokia.TeltaLor.Preferences;
 
 namespace Nokia.TeltaLor.PlugIns.Troubleshooting
@@ -40,10 +40,8 @@ namespace Nokia.TeltaLor.PlugIns.Troubleshooting
         public void Initialize(IPreferences preferences)
         {
             IPreferencesAccessor accessor = preferences.GetApplicationPreferenceAccessor();
-            this.label.Text += accessor.Read<bool>("Enable diagnostic log") ? "The log is on; its folder:\n" : "The log is off (File > Settings turns it on); its folder:\n";
-
-            // Expanded as the start expands it.
-            this.label.Text += accessor.Read<string>("Folder").Replace("$(CommonApplicationData)", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData));
+            this.label.Text += accessor.Read<bool>(LogPreferencesView.EnabledName) ? "The log is on; its folder:\n" : "The log is off (File > Settings turns it on); its folder:\n";
+            this.label.Text += DataPackageFolder.Expand(accessor.Read<string>(LogPreferencesView.FolderName));
         }
     }
 }

@@ -25,7 +25,9 @@ namespace Nokia.TeltaLor.UI.Controls
         protected override void OnDragOver(DragEventArgs drgevent)
         {
             base.OnDragOver(drgevent);
-            drgevent.Effect = drgevent.Data.GetDataPresent(typeof(TabPage)) ? DragDropEffects.Move : DragDropEffects.None;
+            // Only this control's own tabs are moved.
+            TabPage dragged = drgevent.Data.GetData(typeof(TabPage)) as TabPage;
+            drgevent.Effect = dragged != null && dragged.Parent == this ? DragDropEffects.Move : DragDropEffects.None;
         }
 
         protected override void OnDragDrop(DragEventArgs drgevent)
@@ -35,7 +37,7 @@ namespace Nokia.TeltaLor.UI.Controls
             Point point = this.PointToClient(new Point(drgevent.X, drgevent.Y));
             for (int i = 0; i < this.TabCount; i++)
             {
-                if (dragged.Parent == this && this.GetTabRect(i).Contains(point))
+                if (this.GetTabRect(i).Contains(point))
                 {
                     this.TabPages.Remove(dragged);
                     this.TabPages.Insert(i, dragged);

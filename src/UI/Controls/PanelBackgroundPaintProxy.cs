@@ -13,6 +13,8 @@ namespace Nokia.TeltaLor.UI.Controls
     public abstract class PanelBackgroundPaintProxy : Component
     {
         private static readonly Color Dark = Color.FromArgb(59, 60, 60);
+
+        private static readonly MethodInfo SetStyle = typeof(Control).GetMethod("SetStyle", BindingFlags.Instance | BindingFlags.NonPublic);
         private readonly bool top;
         private Control control;
 
@@ -52,9 +54,8 @@ namespace Nokia.TeltaLor.UI.Controls
         {
             // The styles are protected; set as the control paints, they hold from its next paint on,
             // whatever order the properties were set in.
-            MethodInfo setStyle = typeof(Control).GetMethod("SetStyle", BindingFlags.Instance | BindingFlags.NonPublic);
-            setStyle.Invoke(this.control, new object[] { ControlStyles.OptimizedDoubleBuffer, this.DoubleBuffered });
-            setStyle.Invoke(this.control, new object[] { ControlStyles.Opaque, this.SuppressPaintBackground });
+            SetStyle.Invoke(this.control, new object[] { ControlStyles.OptimizedDoubleBuffer, this.DoubleBuffered });
+            SetStyle.Invoke(this.control, new object[] { ControlStyles.Opaque, this.SuppressPaintBackground });
             if (this.SuppressPaint)
             {
                 return;

@@ -27,6 +27,8 @@ namespace StandIns.Phones
 
         private DateTime lastWriteTime;
 
+        private string lastText;
+
         private AttachedPhones(string filePath)
         {
             this.FilePath = filePath;
@@ -55,24 +57,26 @@ namespace StandIns.Phones
 
         /// <summary>
         /// A missing file means no phones. A file caught half written is read again at the next
-        /// check.
+        /// check. Its text is compared too, as two quick writes can share a write time.
         /// </summary>
         private void Reload()
         {
             lock (this)
             {
-                DateTime writeTime = File.Exists(this.FilePath) ? File.GetLastWriteTimeUtc(this.FilePath) : DateTime.MinValue;
-                if (writeTime == this.lastWriteTime)
-                {
-                    return;
-                }
-
                 try
                 {
-                    this.phones = new ReadOnlyCollection<Phone>(writeTime == DateTime.MinValue
+                    DateTime writeTime = File.Exists(this.FilePath) ? File.GetLastWriteTimeUtc(this.FilePath) : DateTime.MinValue;
+                    string text = writeTime == DateTime.MinValue ? null : File.ReadAllText(this.FilePath);
+                    if (writeTime == this.lastWriteTime && text == this.lastText)
+                    {
+                        return;
+                    }
+
+                    this.phones = new ReadOnlyCollection<Phone>(text == null
                         ? new List<Phone>()
-                        : XDocument.Load(this.FilePath).Root.Elements("phone").Select(Read).ToList());
+                        : XDocument.Parse(text).Root.Elements("phone").Select(Read).ToList());
                     this.lastWriteTime = writeTime;
+                    this.lastText = text;
                 }
                 catch (Exception exception) when (exception is IOException || exception is System.Xml.XmlException)
                 {

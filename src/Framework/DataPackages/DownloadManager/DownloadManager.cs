@@ -11,7 +11,7 @@ namespace Nokia.TeltaLor.DataPackages.DownloadManager
 {
     /// <summary>
     /// Downloads each package on a worker thread of its own. A download that fails or is
-    /// cancelled removes its folder, so no half package is ever found.
+    /// cancelled removes its folder, so no half package stays behind.
     /// </summary>
     public sealed class DownloadManager : IDownloadManager
     {

@@ -9,8 +9,8 @@ namespace Nokia.TeltaLor.PlugIns.PreferencesEditor.LogPreferences
     /// </summary>
     public sealed class LogPreferencesView : UserControl, IPreferencesView
     {
-        private const string EnabledName = "Enable diagnostic log";
-        private const string FolderName = "Folder";
+        internal const string EnabledName = "Enable diagnostic log";
+        internal const string FolderName = "Folder";
 
         private readonly IPreferencesAccessor preferencesAccessor;
         private readonly CheckBox enabledCheckBox = new CheckBox { Text = EnabledName, Location = new Point(12, 12), AutoSize = true };
