@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using Nokia.ApplicationService.Services;
 using Nokia.TeltaLor.Applications.ProductSupportToolForStore.Properties;
@@ -177,6 +178,9 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
             // Windows Forms error dialog. They propagate and reach
             // HandleCurrentDomainUnhandledException instead.
             Application.SetUnhandledExceptionMode(UnhandledExceptionMode.ThrowException);
+            // Mono raises ThreadException whatever the mode; rethrowing with the stack kept sends the
+            // exception on to HandleCurrentDomainUnhandledException. On Windows it is never raised here.
+            Application.ThreadException += (sender, e) => ExceptionDispatchInfo.Capture(e.Exception).Throw();
 
             // These are declared outside the try and start as null. The finally block then
             // disposes only what was actually built before any failure.

@@ -77,7 +77,7 @@ namespace Nokia.TeltaLor.PlugIns.FirmwareDownload
             this.infoLabel.Text = product == null ? "No product connected." : "Product " + product.ProductType + ", code " + product.ProductCode;
             if (!this.applicationNetworkMode.GetCurrentMode().IsOnlineMode)
             {
-                this.infoLabel.Text += "\n\nFirmware is downloaded only online: clear File > Work Offline first.";
+                this.infoLabel.Text += "\n\nFirmware is downloaded only online.";
                 return;
             }
 

@@ -18,7 +18,7 @@ namespace Nokia.TeltaLor.PlugIns.Troubleshooting
                 + "  - connection management sees it (File > Open Connection Management),\n"
                 + "  - it is a supported product (Help > Supported Products).\n\n"
                 + "If packages can't be downloaded, check that:\n"
-                + "  - the program works online (File > Work Offline cleared),\n"
+                + "  - the program works online,\n"
                 + "  - the proxy settings fit your network.\n\n"
                 + "If the problem stays, send the diagnostic log to support.\n\n"
         };
