@@ -58,10 +58,10 @@ namespace Nokia.TeltaLor.Controls
 
             /// <summary>
             /// Message IDs are WM_USER (1024) plus an offset. For example, TTM_ADDTOOL is 1024 + 50
-            /// = 1074.
+            /// = 1074. The messages that carry text are the wide-string ones, as TOOLINFO is.
             /// </summary>
             private const int TTM_DELTOOL = 1029;
-            private const int TTM_UPDATETIPTEXT = 1036;
+            private const int TTM_UPDATETIPTEXT = 1081;
             private const int TTM_TRACKACTIVATE = 1041;
             private const int TTM_TRACKPOSITION = 1042;
             private const int TTM_SETTIPBKCOLOR = 1043;
@@ -691,6 +691,9 @@ namespace Nokia.TeltaLor.Controls
                 return;
             }
 
+            // A click on the balloon closes its window without DestroyWindow below, so the handlers
+            // of that window may still be attached.
+            RemoveTopLevelControlEventHandlers();
             topLevelControl = control.TopLevelControl;
             if (topLevelControl != null)
             {
@@ -713,15 +716,15 @@ namespace Nokia.TeltaLor.Controls
 
         private void DestroyWindow()
         {
+            // Handlers are removed first, so no parent event reaches a window that is being
+            // destroyed, and also when a click has already closed the window.
+            RemoveTopLevelControlEventHandlers();
+            topLevelControl = null;
             if (!IsWindowCreated)
             {
                 return;
             }
 
-            // Handlers are removed first, so no parent event reaches a window that is being
-            // destroyed.
-            RemoveTopLevelControlEventHandlers();
-            topLevelControl = null;
             window.DestroyHandle();
         }
 

@@ -14,7 +14,7 @@
 #include <X11/Xlib.h>
 
 #define TTM_DELTOOL 1029
-#define TTM_UPDATETIPTEXT 1036
+#define TTM_UPDATETIPTEXT 1081
 #define TTM_TRACKACTIVATE 1041
 #define TTM_TRACKPOSITION 1042
 #define TTM_SETTITLE 1057
@@ -237,7 +237,18 @@ intptr_t SendMessage(intptr_t hwnd, int msg, intptr_t wParam, intptr_t lParam)
 
             return 0;
         case TTM_GETTOOLINFO:
-            return hwnd != 0 && FindTool(hwnd, info->uId) != NULL;
+            if (hwnd == 0 || (tool = FindTool(hwnd, info->uId)) == NULL)
+            {
+                return 0;
+            }
+
+            /* The tool's text goes to the buffer that lpszText points to, if any. */
+            for (int i = 0; info->lpszText != NULL && (i == 0 || tool->text[i - 1] != 0); i++)
+            {
+                ((uint16_t *)info->lpszText)[i] = (unsigned char)tool->text[i];
+            }
+
+            return 1;
         case TTM_SETTITLE:
             if ((tip = FindTip(hwnd, 1)) != NULL)
             {

@@ -20,7 +20,8 @@ namespace Nokia.TeltaLor.Tests.Applications
     {
         /// <summary>
         /// The built program, run with a home of its own whose preferences turn the diagnostic
-        /// log on, starts up to its main window and logs every step.
+        /// log on, starts up to its main window and logs every step. Its screen is an 800x600 one
+        /// of its own, on which the window is resized to fill it.
         /// </summary>
         [Fact]
         public void TheProgramStartsAndLogsWhenTheDiagnosticLogIsOn()
@@ -32,16 +33,27 @@ namespace Nokia.TeltaLor.Tests.Applications
             start.EnvironmentVariables["HOME"] = home;
             start.EnvironmentVariables.Remove("XDG_CONFIG_HOME");
             string log = Path.Combine(home, "logs", "Product Support Tool.log");
-            using (Process program = Process.Start(start))
+            using (Process screen = Process.Start(new ProcessStartInfo("Xvfb", "-displayfd 1 -screen 0 800x600x24") { UseShellExecute = false, RedirectStandardOutput = true }))
             {
-                for (int wait = 0; wait < 600 && !(File.Exists(log) && File.ReadAllText(log).Contains("Displaying application UI.")); wait++)
+                start.EnvironmentVariables["DISPLAY"] = ":" + screen.StandardOutput.ReadLine();
+                try
                 {
-                    Thread.Sleep(100);
-                }
+                    using (Process program = Process.Start(start))
+                    {
+                        for (int wait = 0; wait < 600 && !(File.Exists(log) && File.ReadAllText(log).Contains("Displaying application UI.")); wait++)
+                        {
+                            Thread.Sleep(100);
+                        }
 
-                Thread.Sleep(1000);
-                Assert.False(program.HasExited);
-                program.Kill();
+                        Thread.Sleep(1000);
+                        Assert.False(program.HasExited);
+                        program.Kill();
+                    }
+                }
+                finally
+                {
+                    screen.Kill();
+                }
             }
 
             string text = File.ReadAllText(log);
@@ -70,6 +82,7 @@ namespace Nokia.TeltaLor.Tests.Applications
             {
                 ProductSupportToolForStoreMainFormModel model = new ProductSupportToolForStoreMainFormModel(null, null, program.FeatureHost, program.SelectedProduct, program.NetworkMode, program.Preferences, system);
                 Assert.False(model.IsMultiImeiReaderInstalled());
+                Assert.False(model.IsFuseInstalled());
                 system.Registry[@"SOFTWARE\Nokia\Fuse\InstPath"] = "/fuse";
                 system.Registry[@"SOFTWARE\Nokia\NokiaTeltaLor\Multi IMEI Reader\InstPath"] = "/reader";
 
@@ -77,6 +90,7 @@ namespace Nokia.TeltaLor.Tests.Applications
                 model.OpenMultiImeiReader();
 
                 Assert.True(model.IsMultiImeiReaderInstalled());
+                Assert.True(model.IsFuseInstalled());
                 Assert.Equal(new[] { "Start /fuse/fuse.exe", "Start /reader/MultiImeiReaderApplication.exe" }, system.Calls);
             }
         }

@@ -23,6 +23,8 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
 
         void OpenFuse();
 
+        bool IsFuseInstalled();
+
         void OpenMultiImeiReader();
 
         bool IsMultiImeiReaderInstalled();

@@ -46,5 +46,7 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
         void ShowAboutDialog();
 
         void ShowDownloads();
+
+        void ShowConnectionManagementNotInstalled();
     }
 }

@@ -157,8 +157,8 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
         /// </summary>
         public void OpenFuse()
         {
-            // If the value is missing, Path.Combine throws on a null path; unlike the Multi IMEI
-            // reader, there is no installed check to call first.
+            // Callers are expected to check IsFuseInstalled first; a null registry value makes
+            // Path.Combine throw here.
             string path = this.fileSystemHelper.GetRegistryValue(ProductSupportToolForStoreMainFormModel.FuseRegistryKey, "InstPath");
             string fuseApplication = Path.Combine(path, "fuse.exe");
             this.fileSystemHelper.StartProcess(fuseApplication);
@@ -174,6 +174,16 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
             // value makes Path.Combine throw here.
             string multiIMEIReader = Path.Combine(path, "MultiImeiReaderApplication.exe");
             this.fileSystemHelper.StartProcess(multiIMEIReader);
+        }
+
+        /// <summary>
+        /// Returns a value indicating whether Fuse is installed, that is, has its install folder
+        /// in the registry.
+        /// </summary>
+        /// <returns>True if Fuse is installed.</returns>
+        public bool IsFuseInstalled()
+        {
+            return !string.IsNullOrEmpty(this.fileSystemHelper.GetRegistryValue(ProductSupportToolForStoreMainFormModel.FuseRegistryKey, "InstPath"));
         }
 
         /// <summary>

@@ -48,7 +48,14 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
         /// </summary>
         public void HandleOpenConnectionManagementToolStripItemClicked()
         {
-            this.Model.OpenFuse();
+            if (this.Model.IsFuseInstalled())
+            {
+                this.Model.OpenFuse();
+            }
+            else
+            {
+                this.View.ShowConnectionManagementNotInstalled();
+            }
         }
 
         /// <summary>

@@ -758,6 +758,11 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
             }
         }
 
+        void IProductSupportToolForStoreMainFormView.ShowConnectionManagementNotInstalled()
+        {
+            ((IStatusStripView)this).ShowUserInteractionDialog(Properties.Resources.ConnectionManagementNotInstalled, Properties.Resources.ApplicationName, MessageBoxButtons.OK);
+        }
+
         void IProductSupportToolForStoreMainFormView.ShowDownloads()
         {
             if (this.InvokeRequired)
@@ -1257,8 +1262,9 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
         private void HandleProductSupportToolForStoreMainFormViewSizeChanged(object sender, EventArgs e)
         {
             // A size change can change the height of the left panel, so the feature panel is
-            // resized to fit again.
-            this.statusStripPresenter.OnTopLevelViewSizeChanged();
+            // resized to fit again. On an 800x600 screen InitializeMainFormSize resizes the form
+            // before the status strip presenter exists.
+            this.statusStripPresenter?.OnTopLevelViewSizeChanged();
             this.SetFeatureControlSize();
         }
 

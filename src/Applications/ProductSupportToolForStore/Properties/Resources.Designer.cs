@@ -95,6 +95,15 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore.Properties
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Connection Management is not installed..
+        /// </summary>
+        internal static string ConnectionManagementNotInstalled {
+            get {
+                return ResourceManager.GetString("ConnectionManagementNotInstalled", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
         internal static System.Drawing.Bitmap DataPackageNotAvailable {
