@@ -242,10 +242,14 @@ intptr_t SendMessage(intptr_t hwnd, int msg, intptr_t wParam, intptr_t lParam)
                 return 0;
             }
 
-            /* The tool's text goes to the buffer that lpszText points to, if any. */
-            for (int i = 0; info->lpszText != NULL && (i == 0 || tool->text[i - 1] != 0); i++)
+            /* The tool's text goes, with its end, to the buffer that lpszText points to, if any. */
+            for (int i = 0; info->lpszText != NULL; i++)
             {
                 ((uint16_t *)info->lpszText)[i] = (unsigned char)tool->text[i];
+                if (tool->text[i] == 0)
+                {
+                    break;
+                }
             }
 
             return 1;
