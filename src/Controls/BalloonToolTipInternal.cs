@@ -21,7 +21,7 @@ namespace Nokia.TeltaLor.Controls
         {
             #region Inner types
 
-            #region BalloonToolTipWindow
+            #region BalloonToolTipNativeWindow
 
             /// <summary>
             /// Passes every message to the owner's WndProc, which decides what reaches default
@@ -84,7 +84,7 @@ namespace Nokia.TeltaLor.Controls
 
             #endregion
 
-            #region Cosntructors
+            #region Constructors
 
             /// <summary>
             /// No native window exists until CreateHandle is called.
@@ -117,7 +117,7 @@ namespace Nokia.TeltaLor.Controls
             /// <summary>
             /// Gets a value indicating whether the window handle has been created.
             /// </summary>
-            /// <value>type="Boolean"True if the window handle has been created; otherwise, false.</value>
+            /// <value>True if the window handle has been created; otherwise, false.</value>
             public bool IsHandleCreated
             {
                 // The handle is zero before CreateHandle and again after DestroyHandle.
@@ -140,9 +140,8 @@ namespace Nokia.TeltaLor.Controls
             {
                 // The tooltip window class must be registered before a "tooltips_class32" window
                 // can be created. ICC_TAB_CLASSES registers it.
-                INITCOMMONCONTROLSEX icc;
-                icc = new INITCOMMONCONTROLSEX();
-                icc.dwSize = (int) Marshal.SizeOf(typeof (INITCOMMONCONTROLSEX));
+                INITCOMMONCONTROLSEX icc = new INITCOMMONCONTROLSEX();
+                icc.dwSize = Marshal.SizeOf(typeof (INITCOMMONCONTROLSEX));
                 icc.dwICC = INITCOMMONCONTROLSEX_dwICC.ICC_TAB_CLASSES;
                 UnsafeNativeMethods.InitCommonControlsEx(ref icc);
 
@@ -184,7 +183,7 @@ namespace Nokia.TeltaLor.Controls
                 // cbSize must match the marshalled struct size, or the control rejects the
                 // message.
                 TOOLINFO toolInfo = new TOOLINFO();
-                toolInfo.cbSize = (int) Marshal.SizeOf(typeof (TOOLINFO));
+                toolInfo.cbSize = Marshal.SizeOf(typeof (TOOLINFO));
                 toolInfo.hwnd = toolWindow.Handle;
                 toolInfo.uId = toolWindow.Handle;
                 // TTF_IDISHWND makes the control's handle the tool ID. TTF_TRACK means the tip
@@ -204,13 +203,12 @@ namespace Nokia.TeltaLor.Controls
             public bool HasTool(IWin32Window toolWindow)
             {
                 TOOLINFO toolInfo = new TOOLINFO();
-                toolInfo.cbSize = (int) Marshal.SizeOf(typeof (TOOLINFO));
+                toolInfo.cbSize = Marshal.SizeOf(typeof (TOOLINFO));
                 toolInfo.hwnd = toolWindow.Handle;
                 toolInfo.uId = toolWindow.Handle;
 
                 // Lookup is by hwnd and uId only. A nonzero result means the tool is registered.
-                IntPtr wasSet = UnsafeNativeMethods.SendMessage(new HandleRef(this, Handle), TTM_GETTOOLINFO, IntPtr.Zero, ref toolInfo);
-                return wasSet != IntPtr.Zero;
+                return UnsafeNativeMethods.SendMessage(new HandleRef(this, Handle), TTM_GETTOOLINFO, IntPtr.Zero, ref toolInfo) != IntPtr.Zero;
             }
 
             /// <summary>
@@ -242,9 +240,7 @@ namespace Nokia.TeltaLor.Controls
             public void SetBackColor(Color color)
             {
                 // ToWin32 gives 0x00BBGGRR, so pure red (255, 0, 0) becomes 0x000000FF.
-                int tmp = ColorTranslator.ToWin32(color);
-
-                UnsafeNativeMethods.SendMessage(new HandleRef(this, Handle), TTM_SETTIPBKCOLOR, tmp, IntPtr.Zero);
+                UnsafeNativeMethods.SendMessage(new HandleRef(this, Handle), TTM_SETTIPBKCOLOR, ColorTranslator.ToWin32(color), IntPtr.Zero);
             }
 
             /// <summary>
@@ -253,9 +249,7 @@ namespace Nokia.TeltaLor.Controls
             /// <param name="color">A <see cref="Color"/> that represents the foreground color of the tooltip window.</param>
             public void SetForeColor(Color color)
             {
-                int tmp = ColorTranslator.ToWin32(color);
-
-                UnsafeNativeMethods.SendMessage(new HandleRef(this, Handle), TTM_SETTIPTEXTCOLOR, tmp, IntPtr.Zero);
+                UnsafeNativeMethods.SendMessage(new HandleRef(this, Handle), TTM_SETTIPTEXTCOLOR, ColorTranslator.ToWin32(color), IntPtr.Zero);
             }
 
             /// <summary>
@@ -273,7 +267,7 @@ namespace Nokia.TeltaLor.Controls
                 UnsafeNativeMethods.ClientToScreen(new HandleRef(toolWindow, toolWindow.Handle), ref p);
                 // Packs y into the high word and x into the low word. For example, screen point
                 // (100, 50) gives (50 << 16) + 100 = 3276900.
-                UnsafeNativeMethods.SendMessage(new HandleRef(this, Handle), TTM_TRACKPOSITION, IntPtr.Zero, new IntPtr((((int) p.y) << 16) + p.x));
+                UnsafeNativeMethods.SendMessage(new HandleRef(this, Handle), TTM_TRACKPOSITION, IntPtr.Zero, new IntPtr((p.y << 16) + p.x));
             }
 
             /// <summary>
@@ -284,7 +278,7 @@ namespace Nokia.TeltaLor.Controls
             public void SetText(IWin32Window toolWindow, string text)
             {
                 TOOLINFO toolInfo = new TOOLINFO();
-                toolInfo.cbSize = (int) Marshal.SizeOf(typeof (TOOLINFO));
+                toolInfo.cbSize = Marshal.SizeOf(typeof (TOOLINFO));
                 toolInfo.hwnd = toolWindow.Handle;
                 toolInfo.uId = toolWindow.Handle;
                 toolInfo.lpszText = text;
@@ -313,9 +307,7 @@ namespace Nokia.TeltaLor.Controls
                 toolInfo.hwnd = toolWindow.Handle;
                 toolInfo.uId = toolWindow.Handle;
                 // Passed as wParam: 1 activates tracking, 0 stops it.
-                int tmp = Convert.ToInt32(isActive);
-
-                UnsafeNativeMethods.SendMessage(new HandleRef(this, Handle), TTM_TRACKACTIVATE, new IntPtr(tmp), ref toolInfo);
+                UnsafeNativeMethods.SendMessage(new HandleRef(this, Handle), TTM_TRACKACTIVATE, new IntPtr(Convert.ToInt32(isActive)), ref toolInfo);
             }
 
             /// <summary>
@@ -330,7 +322,7 @@ namespace Nokia.TeltaLor.Controls
             }
 
             /// <summary>
-            /// Destroyes the tooltip handle.
+            /// Destroys the tooltip handle.
             /// </summary>
             public void DestroyHandle()
             {
@@ -541,7 +533,7 @@ namespace Nokia.TeltaLor.Controls
         /// <summary>
         /// Gets a value indicating whether the tooltip window has been created.
         /// </summary>
-        /// <value>type="Boolean"True if the tooltip window has been created; otherwise, false.</value>
+        /// <value>True if the tooltip window has been created; otherwise, false.</value>
         private bool IsWindowCreated
         {
             get { return window.IsHandleCreated; }
