@@ -18,7 +18,7 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
 
         #endregion
 
-        #region Contructor
+        #region Constructor
 
         public FeatureSupportOverridesReader(ISystemHelper systemHelper, ApplicationInfo applicationInfo)
         {
@@ -57,8 +57,7 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
                         {
                             // Only whitespace is trimmed. A blank line gives an empty ID, and a
                             // duplicate line just sets true again.
-                            string tmp = featureId.Trim();
-                            overrides.SetIsFeatureSupportOverridden(tmp, true);
+                            overrides.SetIsFeatureSupportOverridden(featureId.Trim(), true);
                         }
                     }
                 }

@@ -39,9 +39,7 @@ using Nokia.TeltaLor.ProductModeManagement;
 using Nokia.TeltaLor.Reporting.ActionReporting;
 using Nokia.TeltaLor.UI.Controls.ExceptionDialog;
 using DiagnosticsDiagnosticLogTextWriter = Nokia.TeltaLor.Diagnostics.DiagnosticLogTextWriter;
-using DiagnosticsITraceWriter = Nokia.TeltaLor.Diagnostics.ITraceWriter;
 using DiagnosticsTraceManager = Nokia.TeltaLor.Diagnostics.TraceManager;
-using WezenDiagnosticsITraceWriter = Nokia.Wezen.Diagnostics.ITraceWriter;
 using WezenDiagnosticsTraceManager = Nokia.Wezen.Diagnostics.TraceManager;
 
 namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore

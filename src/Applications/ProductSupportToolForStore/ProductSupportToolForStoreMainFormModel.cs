@@ -13,7 +13,7 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
     /// <summary>
     /// Implements IProductSupportToolForStoreMainFormModel
     /// </summary>
-    public class ProductSupportToolForStoreMainFormModel : object, IProductSupportToolForStoreMainFormModel
+    public class ProductSupportToolForStoreMainFormModel : IProductSupportToolForStoreMainFormModel
     {
         #region Constants
 
@@ -34,7 +34,7 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
         /// <summary>
         /// Interface to access system methods.
         /// </summary>
-        private readonly ISystemHelper fileSystemHelper;
+        private readonly ISystemHelper systemHelper;
 
         /// <summary>
         /// Interface for getting product configuration information.
@@ -118,7 +118,7 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
         /// <param name="selectedProduct">Interface with information about selected product.</param>
         /// <param name="applicationNetworkMode">Interface for managing online and offline mode.</param>
         /// <param name="preferences">Interface for accessing application preferences.</param>
-        /// <param name="fileSytemHelper">Interface for getting registry keys</param>
+        /// <param name="systemHelper">Interface for getting registry keys</param>
         internal ProductSupportToolForStoreMainFormModel(
             IProductConfiguration productConfiguration,
             IFeatureLayout featureLayout,
@@ -126,11 +126,9 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
             ISelectedProduct selectedProduct,
             IApplicationNetworkMode applicationNetworkMode,
             IPreferences preferences,
-            ISystemHelper fileSytemHelper)
+            ISystemHelper systemHelper)
         {
-            // The parameter spelling differs from the field name; both refer to the same helper
-            // used for registry, file and process access.
-            this.fileSystemHelper = fileSytemHelper;
+            this.systemHelper = systemHelper;
             this.productConfiguration = productConfiguration;
             this.featureLayout = featureLayout;
             this.featureHost = featureHost;
@@ -140,13 +138,11 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
             // visibility flags go through it.
             this.preferencesAccessor = preferences.GetApplicationPreferenceAccessor();
 
-            // These subscriptions are never removed in the shown code, so the model stays
-            // reachable from these sources for as long as they live.
+            // These subscriptions are never removed, so the model stays reachable from these
+            // sources for as long as they live.
             this.applicationNetworkMode.CurrentModeChanged += this.HandleApplicationNetworkModeCurrentModeChanged;
             this.featureHost.ActiveFeatureImplementationChanged += this.HandleActiveFeatureImplementationChanged;
-            // Explicit delegate construction is equivalent to the method-group form used on the
-            // other subscriptions.
-            this.featureHost.FeatureUpdated += new EventHandler<FeatureUpdatedEventArgs>(this.HandleFeatureHostFeatureUpdated);
+            this.featureHost.FeatureUpdated += this.HandleFeatureHostFeatureUpdated;
             this.selectedProduct.ProductTypeChanged += this.HandleSelectedProductChanged;
         }
 
@@ -159,9 +155,9 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
         {
             // Callers are expected to check IsFuseInstalled first; a null registry value makes
             // Path.Combine throw here.
-            string path = this.fileSystemHelper.GetRegistryValue(ProductSupportToolForStoreMainFormModel.FuseRegistryKey, "InstPath");
+            string path = this.systemHelper.GetRegistryValue(ProductSupportToolForStoreMainFormModel.FuseRegistryKey, "InstPath");
             string fuseApplication = Path.Combine(path, "fuse.exe");
-            this.fileSystemHelper.StartProcess(fuseApplication);
+            this.systemHelper.StartProcess(fuseApplication);
         }
         
         /// <summary>
@@ -169,11 +165,11 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
         /// </summary>
         public void OpenMultiImeiReader()
         {
-            string path = this.fileSystemHelper.GetRegistryValue(ProductSupportToolForStoreMainFormModel.MultiImeiReaderRegistryKey, "InstPath");
+            string path = this.systemHelper.GetRegistryValue(ProductSupportToolForStoreMainFormModel.MultiImeiReaderRegistryKey, "InstPath");
             // Callers are expected to check IsMultiImeiReaderInstalled first; a null registry
             // value makes Path.Combine throw here.
             string multiIMEIReader = Path.Combine(path, "MultiImeiReaderApplication.exe");
-            this.fileSystemHelper.StartProcess(multiIMEIReader);
+            this.systemHelper.StartProcess(multiIMEIReader);
         }
 
         /// <summary>
@@ -183,7 +179,7 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
         /// <returns>True if Fuse is installed.</returns>
         public bool IsFuseInstalled()
         {
-            return !string.IsNullOrEmpty(this.fileSystemHelper.GetRegistryValue(ProductSupportToolForStoreMainFormModel.FuseRegistryKey, "InstPath"));
+            return !string.IsNullOrEmpty(this.systemHelper.GetRegistryValue(ProductSupportToolForStoreMainFormModel.FuseRegistryKey, "InstPath"));
         }
 
         /// <summary>
@@ -192,11 +188,11 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
         /// <returns>True if multi IMEI reader is installed.</returns>
         public bool IsMultiImeiReaderInstalled()
         {
-            string path = this.fileSystemHelper.GetRegistryValue(ProductSupportToolForStoreMainFormModel.MultiImeiReaderRegistryKey, "InstPath");
+            string path = this.systemHelper.GetRegistryValue(ProductSupportToolForStoreMainFormModel.MultiImeiReaderRegistryKey, "InstPath");
 
             // Both the registry value and the executable on disk must be present; the
             // short-circuit keeps Path.Combine from receiving a null or empty path.
-            return !string.IsNullOrEmpty(path) && this.fileSystemHelper.FileExists(Path.Combine(path, "MultiImeiReaderApplication.exe"));
+            return !string.IsNullOrEmpty(path) && this.systemHelper.FileExists(Path.Combine(path, "MultiImeiReaderApplication.exe"));
         }
 
         /// <summary>
@@ -265,10 +261,7 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
         /// <returns>Active feature implementation plugin instance.</returns>
         public object GetActivePlugIn()
         {
-            FeatureImplementation implementation = this.featureHost.ActiveFeatureImplementation;
-            object plugIn = this.GetPlugInInstance(implementation);
-
-            return plugIn;
+            return this.GetPlugInInstance(this.featureHost.ActiveFeatureImplementation);
         }
 
         /// <summary>
@@ -297,8 +290,7 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
         /// <returns>Returns current application network mode.</returns>
         public ApplicationNetworkModeInfo GetApplicationNetworkMode()
         {
-            ApplicationNetworkModeInfo currentMode = this.applicationNetworkMode.GetCurrentMode();
-            return currentMode;
+            return this.applicationNetworkMode.GetCurrentMode();
         }
 
         /// <summary>
@@ -346,9 +338,7 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
                 return null;
             }
 
-            object plugIn = this.featureHost.GetInstance(implementation);
-
-            return plugIn;
+            return this.featureHost.GetInstance(implementation);
         }
 
         /// <summary>
