@@ -28,11 +28,11 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
                         // ProductId must be exactly two space-separated parts, vendor then
                         // product. For example, "abcd 1234" becomes "VID_ABCD&PID_1234". A double
                         // space or a third part gives false.
-                        string[] vidAndpid = basicConnection.ProductId.Split(new[] { ' ' });
+                        string[] idParts = basicConnection.ProductId.Split(new[] { ' ' });
 
-                        if (vidAndpid.Length == 2)
+                        if (idParts.Length == 2)
                         {
-                            string vidAndPid = string.Format("VID_{0}&PID_{1}", vidAndpid[0].ToUpper(), vidAndpid[1].ToUpper());
+                            string vidAndPid = string.Format("VID_{0}&PID_{1}", idParts[0].ToUpper(), idParts[1].ToUpper());
                             WindowsPhone7ProductOperatingMode mode = WindowsPhone7ProductOperatingModeConverter.MapVidAndPid(vidAndPid);
 
                             if (mode == WindowsPhone7ProductOperatingMode.Flash)
@@ -63,11 +63,11 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
                 {
                     if (string.IsNullOrEmpty(basicConnection.ProductId) == false)
                     {
-                        string[] vidAndpid = basicConnection.ProductId.Split(new[] { ' ' });
+                        string[] idParts = basicConnection.ProductId.Split(new[] { ' ' });
 
-                        if (vidAndpid.Length == 2)
+                        if (idParts.Length == 2)
                         {
-                            string vidAndPid = string.Format("VID_{0}&PID_{1}", vidAndpid[0].ToUpper(), vidAndpid[1].ToUpper());
+                            string vidAndPid = string.Format("VID_{0}&PID_{1}", idParts[0].ToUpper(), idParts[1].ToUpper());
                             WindowsPhone7ProductOperatingMode mode = WindowsPhone7ProductOperatingModeConverter.MapVidAndPid(vidAndPid);
 
                             if (mode == WindowsPhone7ProductOperatingMode.Normal || mode == WindowsPhone7ProductOperatingMode.QualcommUsbFileTransfer ||

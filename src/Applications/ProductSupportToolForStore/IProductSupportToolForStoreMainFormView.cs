@@ -11,7 +11,7 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
 
         void SetToolMainMenuItems(IFeatureGroup featureGroup, bool multiImeiInstalled);
 
-        void UpdateMenuItem(Feature menuItem);
+        void UpdateMenuItem(Feature feature);
 
         void ShowFeatureManagerDialog();
 

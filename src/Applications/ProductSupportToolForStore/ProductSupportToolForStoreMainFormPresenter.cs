@@ -129,10 +129,10 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
         /// <summary>
         /// Handles the feature item tool strip menu item clicked.
         /// </summary>
-        /// <param name="menuItem">The menu item.</param>
-        public void HandleFeatureItemMenuClick(string menuItem)
+        /// <param name="featureName">Name of the feature that the menu item stands for.</param>
+        public void HandleFeatureItemMenuClick(string featureName)
         {
-            this.Model.ActivateFeature(menuItem);
+            this.Model.ActivateFeature(featureName);
         }
 
         /// <summary>

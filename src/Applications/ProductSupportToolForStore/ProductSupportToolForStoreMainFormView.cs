@@ -366,10 +366,10 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
 
                     if (activate)
                     {
-                        var deactivatable = switchableControl.ControlInstance as IActivatable;
-                        if (deactivatable != null)
+                        var activatable = switchableControl.ControlInstance as IActivatable;
+                        if (activatable != null)
                         {
-                            deactivatable.Activate();
+                            activatable.Activate();
                         }
                     }
 
@@ -401,14 +401,14 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
             // Host features are copied into the layout's own Feature type, keeping the name,
             // display name, icon, support and active flags, before the layout reads its file.
             ReadOnlyCollection<HostFeature> featuresCollection = this.featureHost.GetFeatures();
-            List<Feature> featureCollectionInfoChanged = new List<Feature>();
+            List<Feature> layoutFeatures = new List<Feature>();
 
             foreach (HostFeature featureItem in featuresCollection)
             {
-                featureCollectionInfoChanged.Add(new Feature(featureItem.Name, featureItem.DisplayName, featureItem.Icon, featureItem.IsSupported, featureItem.IsActive));
+                layoutFeatures.Add(new Feature(featureItem.Name, featureItem.DisplayName, featureItem.Icon, featureItem.IsSupported, featureItem.IsActive));
             }
 
-            featureLayout.Initialize(featureCollectionInfoChanged, "FeaturesLayout.xml");
+            featureLayout.Initialize(layoutFeatures, "FeaturesLayout.xml");
             featuresControl.Initialize(featureHost, featureLayout);
             this.firmwareDownload.Initialize(this.downloadManager, this.fiReManager, this.applicationNetworkMode, this.productInformation, this.selectedConnection, this.preferences, this.applicationInfo);
 
@@ -505,18 +505,18 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
             }
         }
 
-        public void UpdateMenuItem(Feature menuItem)
+        public void UpdateMenuItem(Feature feature)
         {
             if (InvokeRequired)
             {
-                MethodInvoker methodInvokerDelegate = () => this.UpdateMenuItem(menuItem);
+                MethodInvoker methodInvokerDelegate = () => this.UpdateMenuItem(feature);
                 Invoke(methodInvokerDelegate);
                 return;
             }
 
             // Searches the whole main menu tree. Only the first leaf whose name matches is
             // updated.
-            this.FindItemAndUpdate(this.mainMenuStrip.Items, menuItem);
+            this.FindItemAndUpdate(this.mainMenuStrip.Items, feature);
         }
 
         public void ShowFeatureManagerDialog()
@@ -930,7 +930,7 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
                 return;
             }
 
-            this.dataPackageSelectionToolStripDropDownButton.Image = Properties.Resources.DataPackageSelectionError1;
+            this.dataPackageSelectionToolStripDropDownButton.Image = Properties.Resources.DataPackageSelectionError;
         }
 
         void IStatusStripView.SetOpenDataPackageLocationMenuItemEnabled(bool enabled)
@@ -1151,16 +1151,16 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
         /// searched, never matched themselves, so a group menu that shares a feature's name is
         /// skipped. The method returns true as soon as a leaf is updated.
         /// </summary>
-        private bool FindItemAndUpdate(IEnumerable toolStrips, Feature menuItem)
+        private bool FindItemAndUpdate(IEnumerable toolStripItems, Feature feature)
         {
-            foreach (ToolStripItem toolStrip in toolStrips)
+            foreach (ToolStripItem toolStripItem in toolStripItems)
             {
-                var toolStripMenuItem = toolStrip as ToolStripMenuItem;
+                var toolStripMenuItem = toolStripItem as ToolStripMenuItem;
                 if (toolStripMenuItem != null)
                 {
                     if (toolStripMenuItem.DropDownItems.Count > 0)
                     {
-                        bool inChildren = FindItemAndUpdate(toolStripMenuItem.DropDownItems, menuItem);
+                        bool inChildren = FindItemAndUpdate(toolStripMenuItem.DropDownItems, feature);
                         if (inChildren)
                         {
                             return true;
@@ -1168,12 +1168,12 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
                     }
                     else
                     {
-                        if (toolStripMenuItem.Name == menuItem.Name)
+                        if (toolStripMenuItem.Name == feature.Name)
                         {
-                            toolStripMenuItem.Enabled = menuItem.IsSupported;
+                            toolStripMenuItem.Enabled = feature.IsSupported;
                             // Active features get a blue background. Inactive ones fall back to
                             // the system control colour.
-                            toolStripMenuItem.BackColor = menuItem.IsActive ? Color.FromArgb(80, 160, 210) : SystemColors.Control;
+                            toolStripMenuItem.BackColor = feature.IsActive ? Color.FromArgb(80, 160, 210) : SystemColors.Control;
                             return true;
                         }
                     }

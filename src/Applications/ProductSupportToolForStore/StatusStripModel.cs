@@ -46,7 +46,7 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
             // Subscriptions are made once and never removed in this class, so each service keeps
             // this model reachable for as long as the service lives.
             this.applicationNetworkMode.CurrentModeChanged += this.HandleCurrentModeChanged;
-            this.applicationNetworkMode.IsOnlineModeChanging += this.HandleCurrentModeChanging;
+            this.applicationNetworkMode.IsOnlineModeChanging += this.HandleIsOnlineModeChanging;
 
             this.downloadManager.DownloadStarted += this.HandleDownloadManagerDownloadStarted;
             this.downloadManager.DownloadCompleted += this.HandleDownloadManagerDownloadCompleted;
@@ -124,7 +124,7 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore
             this.RaiseEvent(this.ApplicationNetworkModeChanged, e);
         }
 
-        private void HandleCurrentModeChanging(object sender, IsOnlineModeChangingEventArgs e)
+        private void HandleIsOnlineModeChanging(object sender, IsOnlineModeChangingEventArgs e)
         {
             this.RaiseEvent(this.IsOnlineModeChanging, e);
         }

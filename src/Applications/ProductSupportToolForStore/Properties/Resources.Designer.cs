@@ -143,16 +143,6 @@ namespace Nokia.TeltaLor.Applications.ProductSupportToolForStore.Properties
         }
         
         /// <summary>
-        ///   Looks up a localized resource of type System.Drawing.Bitmap.
-        /// </summary>
-        internal static System.Drawing.Bitmap DataPackageSelectionError1 {
-            get {
-                object obj = ResourceManager.GetObject("DataPackageSelectionError1", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to {0} downloads in progress.
         /// </summary>
         internal static string DownloadsStatusLabel_FormatString {
